@@ -13,6 +13,7 @@ static class Scenes
 		Player.Register ("01_Main", MainMenu);
 		Player.Register ("02_Select_MainOBJ", SelectMain);
 		Player.Register ("03_Select_SubOBJ", SelectSub);
+		Player.Register ("04_Drawing", Drawing);
 	}
 
 	static void Intro ()
@@ -64,9 +65,74 @@ static class Scenes
 		Btn ("Go", menu.GoNext);
 	}
 
-	static GameObject Obj (string name, GameObject parent = null, bool active = true)
+	static void Drawing ()
 	{
-		GameObject go = new GameObject (name);
+		GameObject camera = Obj ("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera> ();
+		Camera cam2D = Obj ("Camera2D").AddComponent<Camera> ();
+		cam2D.orthographicSize = 0.5f;
+		PainterObj painter = Wire (Obj ("Painter").AddComponent<PainterObj> (), "_brushList", Obj ("BrushList").transform,
+			"_renderTex", new RenderTexture (64, 64, 24), "_mat", new Material (), "cam2D", cam2D);
+		DrawingSceneHandler main = Obj ("DrawingScene").AddComponent<DrawingSceneHandler> ();
+
+		GameObject brushBtn = Btn ("Brush", main.DoBrushSelect).gameObject;
+		BrushButtonHandler brushes = Wire (brushBtn.AddComponent<BrushButtonHandler> (), "_painterScript", painter);
+		GameObject colors = Obj ("ColorBoard", null, true, -170f, 50f);
+		ColorBoardHandler colorBoard = Wire (colors.AddComponent<ColorBoardHandler> (), "_painterScript", painter, "_brushBtnScript", brushes);
+		for (int i = 0; i < 15; i++) {
+			int color = i;
+			Btn ("Color" + i.ToString ("00"), () => colorBoard.OnSelectColor (color), colors);
+			Obj ("Brush" + i.ToString ("00"), brushBtn).AddComponent<Image> ().sprite = Spr ("Brush" + i.ToString ("00"));
+		}
+		GameObject palette = Obj ("BrushPalette", null, true, 0f, 0f);
+		palette.transform.rotation = Quaternion.Euler (0f, 0f, -90f);	// turned out until it is shown
+		string[] menu = { "Size0", "Size1", "Size2", "Fill", "Clear" };
+		for (int i = 0; i < menu.Length; i++) {
+			int item = i;
+			Btn (menu [i], () => brushes.OnSelectBrushMenu (item), palette);
+		}
+
+		GameObject patterns = Obj ("PatternBoard", null, true, -117f, -67f);
+		PatternBoardHandler patternBoard = Wire (patterns.AddComponent<PatternBoardHandler> (), "_painterScript", painter);
+		for (int i = 0; i < 6; i++) {
+			int sticker = i;
+			Btn ("Pattern_Btn0" + i, () => patternBoard.OnSelectSticker (sticker), patterns).gameObject.AddComponent<Image> ().sprite = Spr ("Sticker0" + i);
+		}
+		GameObject bgs = Obj ("BGBoard", null, true, -171f, -148f);
+		BGBoardHandler bgBoard = Wire (bgs.AddComponent<BGBoardHandler> (), "_bgImage", Obj ("Background").AddComponent<SpriteRenderer> (), "_bgRoom", Obj ("Room"));
+		for (int i = 0; i < 4; i++) {
+			int bg = i;
+			Btn ("BG" + i, () => bgBoard.OnSelectBG (bg), bgs);
+		}
+		GameObject options = Obj ("OptionBoard", null, true, -95f, -290f);
+		AudioSource shutter = options.AddComponent<AudioSource> ();
+		shutter.clip = new AudioClip { name = "Shutter", length = 0.5f };
+		OptionBoardHandler optionBoard = Wire (options.AddComponent<OptionBoardHandler> (), "_mainScript", main, "_sndScrShot", shutter);
+		Btn ("Reset", optionBoard.DoReset, options);
+		Btn ("Screenshot", optionBoard.DoScreenShot, options);
+
+		GameObject help = Obj ("HelpBoard");
+		help.AddComponent<Image> ();
+		Wire (help.AddComponent<HelpBoardHandler> (), "_helpImages", new[] { Spr ("Help_Kr"), Spr ("Help_En") });
+		Btn ("Color", main.DoColorSelect);
+		Btn ("Pattern", main.DoPatternSelect);
+		Btn ("BG", main.DoBGSelect);
+		Btn ("Option", main.DoOptionSelect);
+		Btn ("Home", main.GoMain);
+		Button rotate = Btn ("Rotate", main.DoRotate);
+		rotate.spriteState = new SpriteState { pressedSprite = Spr ("Rotate_On"), disabledSprite = Spr ("Rotate_Off") };
+		rotate.gameObject.AddComponent<Image> ().sprite = rotate.spriteState.disabledSprite;
+		Wire (main, "_colorBoard", colorBoard, "_patternBoard", patternBoard, "_BGBoard", bgBoard, "_optionBoard", optionBoard,
+			"_brushPalette", palette.AddComponent<BrushPaletteHandler> (), "_brushBtn", brushBtn, "_rotBtn", rotate, "_painterScript", painter);
+	}
+
+	// A panel (a RectTransform at x,y) when x is given.
+	static GameObject Obj (string name, GameObject parent = null, bool active = true, float? x = null, float y = 0f)
+	{
+		GameObject go = x == null ? new GameObject (name) : new GameObject (name, typeof(RectTransform));
+		if (x != null)
+			((RectTransform)go.transform).anchoredPosition = new Vector2 (x.Value, y);
 		go.transform.parent = parent?.transform;
 		go.SetActive (active);
 		return go;

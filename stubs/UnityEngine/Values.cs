@@ -71,7 +71,7 @@ namespace UnityEngine
 		public static Quaternion identity => new Quaternion (0f, 0f, 0f, 1f);
 
 		// Degrees about z, then x, then y, as Unity turns them.
-		internal static Quaternion Euler (float x, float y, float z) => Turn (y, 0, 1, 0) * Turn (x, 1, 0, 0) * Turn (z, 0, 0, 1);
+		public static Quaternion Euler (float x, float y, float z) => Turn (y, 0, 1, 0) * Turn (x, 1, 0, 0) * Turn (z, 0, 0, 1);
 
 		static Quaternion Turn (float degrees, float ax, float ay, float az)
 		{
