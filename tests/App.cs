@@ -12,6 +12,7 @@ using Xunit;
 static class App
 {
 	public const string ToSelect = "wait 5.1\nclick Start\nwait 0.5\n";
+	public const string ToPaint = ToSelect + "click Go\nclick Go\ntap HelpBoard\n";
 
 	static StringWriter _output;
 	static readonly FieldInfo[] _globals = typeof(GlobalVariables).GetFields (BindingFlags.Static | BindingFlags.Public).Where (f => !f.IsLiteral).ToArray ();

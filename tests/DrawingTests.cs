@@ -4,8 +4,6 @@ using Xunit;
 
 public class DrawingTests
 {
-	const string ToPaint = App.ToSelect + "click Go\nclick Go\ntap HelpBoard\n";
-
 	static Transform[] Brushes => App.Find ("BrushList").transform.Cast<Transform> ().ToArray ();
 
 	static Color Painted => Host.Centre (Object.FindObjectOfType<PainterObj> ());
@@ -39,7 +37,7 @@ public class DrawingTests
 	[Fact]
 	public void ChosenStickerPaintsStickers ()
 	{
-		App.Play (ToPaint + "click Pattern_Btn02\nmouse 400 240");
+		App.Play (App.ToPaint + "click Pattern_Btn02\nmouse 400 240");
 		Transform sticker = Brushes.Single ();
 		Assert.Equal ("StickerInstance(Clone)", sticker.gameObject.name);
 		Assert.Equal ("Sticker02", sticker.GetComponent<SpriteRenderer> ().sprite.name);
@@ -49,7 +47,7 @@ public class DrawingTests
 	[Fact]
 	public void StrokesAreBakedAfterAHundred ()
 	{
-		App.Play (ToPaint + string.Concat (Enumerable.Repeat ("mouse 400 240\n", 100)));
+		App.Play (App.ToPaint + string.Concat (Enumerable.Repeat ("mouse 400 240\n", 100)));
 		Assert.Equal (100, Brushes.Length);
 		App.Type ("mouse 400 240");
 		Assert.Empty (Brushes);
@@ -58,7 +56,7 @@ public class DrawingTests
 	[Fact]
 	public void FillPaintsAllInTheBrushColourAndClearMakesItWhite ()
 	{
-		App.Play (ToPaint + "click Color00\nclick Fill");
+		App.Play (App.ToPaint + "click Color00\nclick Fill");
 		Assert.Equal (Color.red, Painted);
 		App.Type ("click Clear");
 		Assert.Equal (Color.white, Painted);
@@ -67,7 +65,7 @@ public class DrawingTests
 	[Fact]
 	public void BackgroundButtonsSetTheBackgroundOrBringBackTheRoom ()
 	{
-		App.Play (ToPaint + "click BG1");
+		App.Play (App.ToPaint + "click BG1");
 		Assert.Equal ("BackBG02", App.Find ("Background").GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.Null (App.Find ("Room"));
 		App.Type ("click BG1");
@@ -80,7 +78,7 @@ public class DrawingTests
 	[Fact]
 	public void OpenBoardSlidesInAndStopsPaintingUntilPressedAgain ()
 	{
-		App.Play (ToPaint + "click Color\nwait 0.6\nmouse 400 240");
+		App.Play (App.ToPaint + "click Color\nwait 0.6\nmouse 400 240");
 		Assert.Equal (new Vector2 (224f, 50f), ((RectTransform)App.Find ("ColorBoard").transform).anchoredPosition);
 		Assert.Equal (new Vector2 (-320f, -67f), ((RectTransform)App.Find ("PatternBoard").transform).anchoredPosition);
 		Assert.Empty (Brushes);
@@ -97,7 +95,7 @@ public class DrawingTests
 	[Fact]
 	public void RotateModeTurnsTheModelAndStopsPaintingUntilABoardIsPressed ()
 	{
-		App.Play (ToPaint + "click Rotate\ndrag 30 0\nmouse 400 240");
+		App.Play (App.ToPaint + "click Rotate\ndrag 30 0\nmouse 400 240");
 		Assert.Equal ("Rotate_On", App.Sprite ("Rotate"));
 		Assert.NotEqual (Quaternion.identity, App.Find ("List01_Ankylo(Clone)").transform.rotation);
 		Assert.Empty (Brushes);
@@ -111,7 +109,7 @@ public class DrawingTests
 	[InlineData ("key Escape")]
 	public void HomeClearsThePaintingAndLoadsMain (string home)
 	{
-		App.Play (ToPaint + "click Fill");
+		App.Play (App.ToPaint + "click Fill");
 		PainterObj painter = Object.FindObjectOfType<PainterObj> ();
 		App.Type (home);
 		Assert.Equal (Color.white, Host.Centre (painter));
