@@ -75,6 +75,13 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void DisplayModelsSpin ()
+	{
+		App.Play (App.ToSelect + "wait 1");
+		Assert.NotEqual (Quaternion.identity, App.Find ("Model").transform.rotation);
+	}
+
+	[Fact]
 	public void LockedGroupIsDimmedAndGoOpensTheAdDialog ()
 	{
 		App.Play (App.ToSelect + "slide 1");
