@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> ()
 		{
-			return Player.objects.Where (o => o.activeInHierarchy).SelectMany (o => o._components).OfType<T> ().FirstOrDefault ();
+			return Player.Active<T> ().FirstOrDefault ();
 		}
 	}
 

@@ -76,7 +76,13 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Live ()
 		{
-			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o._components).OfType<MonoBehaviour> ().Where (b => b.enabled);
+			return Active<MonoBehaviour> ().Where (b => b.enabled);
+		}
+
+		// The components of type T on the scene's active objects.
+		internal static IEnumerable<T> Active<T> ()
+		{
+			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o._components).OfType<T> ();
 		}
 
 		static void Load (string scene)

@@ -20,8 +20,7 @@ namespace UnityEngine
 		public float orthographicSize;
 		public RenderTexture targetTexture;
 
-		public static Camera main => Player.objects.Where (o => o.activeInHierarchy && o.tag == "MainCamera")
-			.Select (o => o.GetComponent<Camera> ()).FirstOrDefault (c => c != null);
+		public static Camera main => Player.Active<Camera> ().FirstOrDefault (c => c.gameObject.tag == "MainCamera");
 
 		public void Render ()
 		{
