@@ -87,7 +87,7 @@ public class DrawingTests
 		Assert.Single (Brushes);
 		Quaternion turnedOut = App.Find ("BrushPalette").transform.rotation;
 		App.Type ("click Brush\nwait 0.6");
-		Assert.Equal (new Quaternion (), App.Find ("BrushPalette").transform.rotation);
+		Assert.Equal (Quaternion.identity, App.Find ("BrushPalette").transform.rotation);
 		App.Type ("click Brush\nwait 0.6");
 		Assert.Equal (turnedOut, App.Find ("BrushPalette").transform.rotation);
 	}

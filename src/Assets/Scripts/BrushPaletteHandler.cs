@@ -22,7 +22,7 @@ public class BrushPaletteHandler : MonoBehaviour
 			if (delay <= 0.5f) {
 				trans.Rotate (0f, 0f, ((_isShow) ? 90f : -90f) * Time.deltaTime * 2f);
 			} else {
-				trans.rotation = (_isShow) ? new Quaternion () : rot;
+				trans.rotation = (_isShow) ? Quaternion.identity : rot;
 				delay = 0f;
 				_isMove = false;
 			}
