@@ -95,7 +95,7 @@ public class MenuItems : MonoBehaviour
     {
         int selectedItem = GlobalVariables.gvMainMenuItem;
         selectedItem += 1;
-        if (selectedItem == 7) selectedItem = 0;
+        if (selectedItem == GlobalVariables.cMaxMainItem) selectedItem = 0;
 
         SelectPage(selectedItem);
 

@@ -68,7 +68,7 @@ public class SubMenuItems : MonoBehaviour {
         // 두 시트를 차례로 읽어 하나의 배열로 합친다.
         int i;
         int sumofSubItems = 0;
-        for (i = 0; i < 7; i++)
+        for (i = 0; i < GlobalVariables.cMaxMainItem; i++)
         {
             sumofSubItems += GlobalVariables.gvMaxSubItems[i];
         }
