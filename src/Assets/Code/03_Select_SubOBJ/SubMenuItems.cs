@@ -102,7 +102,7 @@ public class SubMenuItems : MonoBehaviour {
 
         for (i = 0; i < _numofItems; i++)
         {
-            _spriteName[i] = arrSprites[i + index] as Sprite;
+            _spriteName[i] = arrSprites[i + index];
         }        
     }
 
@@ -153,7 +153,6 @@ public class SubMenuItems : MonoBehaviour {
 
     public void OnChangeSlider()
     {
-        int value = (int) _slider.value;
-        SelectPage(value);
+        SelectPage((int) _slider.value);
     }
 }
