@@ -36,7 +36,6 @@ namespace UnityEngine
 		internal readonly List<Component> _components = new List<Component> ();
 
 		public Transform transform { get; private set; }
-		public GameObject gameObject => this;
 		public string tag = "Untagged";
 		public bool activeSelf { get; private set; } = true;
 		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);

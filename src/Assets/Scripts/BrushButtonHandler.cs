@@ -9,7 +9,6 @@ public class BrushButtonHandler : MonoBehaviour
 	void Start ()
 	{
 		OnSelectBrushMenu (0);
-		return;
 	}
 
 	void Update ()
@@ -21,7 +20,7 @@ public class BrushButtonHandler : MonoBehaviour
 	{
 		for (int i = 0; i < transform.childCount; i++) {
 			GameObject child = transform.GetChild (i).gameObject;
-			child.gameObject.SetActive (false);
+			child.SetActive (false);
 		}
 		transform.GetChild (index).gameObject.SetActive (true);
 	}
