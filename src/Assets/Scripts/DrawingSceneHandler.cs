@@ -41,8 +41,8 @@ public class DrawingSceneHandler : MonoBehaviour
 
 	void Awake ()
 	{
-		string[] groupName = GlobalVariables.gvModelName [GlobalVariables.gvMainMenuItem].Split (',');
-		string path = string.Format ("3dModel/{0}/{1}", GlobalVariables.gvGroupName [GlobalVariables.gvMainMenuItem], groupName [GlobalVariables.gvSubMenuItem]);
+		string[] modelName = GlobalVariables.gvModelName [GlobalVariables.gvMainMenuItem].Split (',');
+		string path = string.Format ("3dModel/{0}/{1}", GlobalVariables.gvGroupName [GlobalVariables.gvMainMenuItem], modelName [GlobalVariables.gvSubMenuItem]);
 		_obj = Instantiate (Resources.Load<GameObject> (path));
 		_obj.AddComponent<RotateObject> ();
 	}
